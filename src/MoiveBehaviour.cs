@@ -21,10 +21,9 @@ public class MoiveBehaviour : MonoBehaviour {
 		currentTime += Time.deltaTime;
 		if(currentTime > rateImages){
 			currentTime = 0;
-			// Starts at index 1, so the first loaded image is never shown.
-			indexImage ++;
 			if(indexImage < textures.Length)
 				renderer.material.mainTexture = textures[indexImage] as Texture;
+			indexImage ++;
 		}
 		// && binds tighter than ||, so audio ending loads the next scene even when canSkipp is
 		// false.

@@ -7,6 +7,7 @@ using UnityEngine;
 static class Play {
 	public static void Load(string scene) {
 		Scenes.Register();
+		Host.Step(0);	// lets go of the keys that the last test held
 		Host.quit = false;
 		Host.printed.Clear();
 		Network.peerType = NetworkPeerType.Disconnected;
