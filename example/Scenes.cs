@@ -57,6 +57,8 @@ public static class Scenes {
 
 	static void GamePlay() {
 		RenderSettings.fogDensity = 0.05f;
+		// First in the scene, so the opening freezes the player before its first Update.
+		GameObject director = Make("Events");
 		GameObject body = Make("Player");
 		body.tag = "Player";
 		body.AddComponent<CharacterMotor>().movement.maxForwardSpeed = 2;
@@ -108,9 +110,9 @@ public static class Scenes {
 		Sound(player.heart.gameObject, "heartbeat", 0.3f);
 		player.heart.timeToHit = 1.7f;
 
-		EventsBehaviour events = Make<EventsBehaviour>("Events");
-		events.gameObject.AddComponent<AudioSource>();
-		events.MensagemPlayer = events.gameObject.AddComponent<TextMesh>();
+		EventsBehaviour events = director.AddComponent<EventsBehaviour>();
+		director.AddComponent<AudioSource>();
+		events.MensagemPlayer = director.AddComponent<TextMesh>();
 		events.timeToback = 2;
 		events.player = player;
 		events.heart = player.heart;
