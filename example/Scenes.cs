@@ -140,7 +140,7 @@ public static class Scenes {
 		Events[] line = { Events.CLOTILDE, Events.BOXS, Events.NOKEY, Events.MONSTER1, Events.MONSTER2, Events.TRIGGERMADRUGA,
 			Events.TRAPSKULL, Events.SKULL1, Events.SKULL2, Events.MADRUGA, Events.CHAVES, Events.KIKO };
 		for (int i = 0; i < line.Length; i++) {
-			Collider zone = Zone(line[i], 0, -3 * (i + 1));
+			Collider zone = Zone(line[i], 0, -4 * (i + 1));
 			if (line[i] == Events.MADRUGA)
 				events.triggerMadruga = zone;
 		}

@@ -49,9 +49,9 @@ public class EventsBehaviour : MonoBehaviour {
 		MensagemPlayer.text = string.Empty;
 		// Saved so BACK_DARK_END can fade the fog back to the scene's own density.
 		startFog = RenderSettings.fogDensity;
-		// Scare props stay hidden until their event fires; monster2 is not hidden here, so it
-		// shows as set in the scene.
+		// Scare props stay hidden until their event fires.
 		monster1.SetActiveRecursively(false);
+		monster2.SetActiveRecursively(false);
 		skull1.SetActiveRecursively(false);
 		skull2.SetActiveRecursively(false);
 		madruga.SetActiveRecursively(false);

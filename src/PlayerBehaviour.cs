@@ -114,7 +114,8 @@ public class PlayerBehaviour : MonoBehaviour {
 	public void AddHorror(){
 		heart.timeToHit -=0.5f;
 		horrorAnim.Play();
-		// Life is not lowered here, so this only kills the player if life is already below 1.
+		// Each horror costs a life, and the player dies once none is left.
+		life --;
 		totalImagesToShow --;
 		if(life < 1){
 			killPlayer();
