@@ -108,6 +108,7 @@ public static class Scenes {
 		player.heart = Make<HeartHudBehaviour>("Heart");
 		player.heart.gameObject.AddComponent<Animation>();
 		Sound(player.heart.gameObject, "heartbeat", 0.3f);
+		// Low enough that walking through every scare ends in death.
 		player.heart.timeToHit = 1.7f;
 
 		EventsBehaviour events = director.AddComponent<EventsBehaviour>();
