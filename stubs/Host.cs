@@ -10,8 +10,9 @@ namespace UnityEngine {
 		public static List<GameObject> scene = new List<GameObject>();
 		// What the last frame showed (TextMesh texts, then the GUI's records) and what was printed.
 		public static List<string> shown = new List<string>(), printed = new List<string>();
-		public static string click, typed, levelToLoad;
+		public static string click, typed;
 		public static bool quit;
+		internal static string levelToLoad;
 		internal static HashSet<KeyCode> held = new HashSet<KeyCode>(), before = new HashSet<KeyCode>();
 		internal static List<Object> destroyed = new List<Object>();
 		private static Dictionary<string, Action> scenes = new Dictionary<string, Action>();
@@ -86,7 +87,7 @@ namespace UnityEngine {
 
 		private static void Each(Action<MonoBehaviour> run) {
 			foreach (MonoBehaviour behaviour in scene.SelectMany(g => g.components).OfType<MonoBehaviour>().ToArray())
-				if (behaviour.enabled && behaviour.gameObject.active && scene.Contains(behaviour.gameObject))
+				if (behaviour.enabled && behaviour.gameObject.active)
 					run(behaviour);
 		}
 
