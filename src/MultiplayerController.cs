@@ -49,6 +49,7 @@ public Transform player;
 			Spawns.SendMessage("noAr",SendMessageOptions.DontRequireReceiver);
 	}
 	
+	[RPC]
 	void DesligarCL (string recebido) {
 		Application.Quit();
 	}

@@ -38,6 +38,7 @@ public class ServerController : MonoBehaviour {
 	 /// <summary>
 	 /// Sends back the received name plus a suffix, only to the peer that called.
 	 /// </summary>
+	 [RPC]
 	 void EcoSV(string recebidoS, NetworkMessageInfo info)
 	{
 		string EnvEc;

@@ -59,11 +59,13 @@ namespace UnityEngine {
 				Load(levelToLoad);
 		}
 
-		// An RPC from another player, to the objects with a NetworkView.
+		// An RPC from another player, to the methods marked [RPC] on the objects with a NetworkView.
 		public static void Rpc(string name, params object[] args) {
 			NetworkMessageInfo info = new NetworkMessageInfo { sender = new NetworkPlayer { index = 1 } };
 			foreach (NetworkView view in Live().SelectMany(g => g.components.OfType<NetworkView>()))
 				foreach (Component component in view.gameObject.components.ToArray()) {
+					if (component.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.IsDefined(typeof(RPC)) != true)
+						continue;
 					Call(component, name, args);
 					Call(component, name, args.Append(info).ToArray());
 				}

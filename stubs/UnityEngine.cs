@@ -13,6 +13,8 @@ namespace UnityEngine {
 	public enum RPCMode { Others }
 
 	public class ExecuteInEditMode : Attribute {}
+	// Marks a method that another player may call by RPC.
+	public class RPC : Attribute {}
 
 	public class Object {
 		public virtual string name { get; set; }
